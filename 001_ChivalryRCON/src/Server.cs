@@ -285,8 +285,7 @@ namespace ChivalryRCON
                 Packet packet = new Packet();
                 packet.msgType = Packet.MessageType.SAY_ALL_BIG;
                 packet.addString(toSay);
-                // This line has no leading team fields, unlike the other chat entries.
-                Chat.Add(DateTime.Now.ToString("[hh:mm:ss] ") + "CONSOLE(BIG):" + toSay);
+                Chat.Add("3\t3\t" + DateTime.Now.ToString("[hh:mm:ss] ") + "CONSOLE(BIG): " + toSay);
                 if (Chat.Count > _chatBuffer)
                 {
                     Chat.RemoveAt(0);

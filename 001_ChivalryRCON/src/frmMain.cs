@@ -669,6 +669,8 @@ namespace ChivalryRCON
 		private System.Windows.Forms.ComboBox cmbMaps;
 		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem banIDToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem showDebugWindowToolStripMenuItem;
 		private System.Windows.Forms.Button btnConfig;
 		private System.Windows.Forms.ComboBox cmbPlugins;
 		private System.Windows.Forms.Timer timer1;
@@ -695,6 +697,8 @@ namespace ChivalryRCON
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.banIDToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showDebugWindowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.contextPlayer = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.gUIDToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -757,7 +761,9 @@ namespace ChivalryRCON
 			// fileToolStripMenuItem
 			// 
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.addServerToolStripMenuItem});
+			this.addServerToolStripMenuItem,
+			this.banIDToolStripMenuItem,
+			this.showDebugWindowToolStripMenuItem});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
 			this.fileToolStripMenuItem.Text = "Server";
@@ -768,6 +774,20 @@ namespace ChivalryRCON
 			this.addServerToolStripMenuItem.Size = new System.Drawing.Size(131, 22);
 			this.addServerToolStripMenuItem.Text = "Add Server";
 			this.addServerToolStripMenuItem.Click += new System.EventHandler(this.addServerToolStripMenuItem_Click);
+			// 
+			// banIDToolStripMenuItem
+			// 
+			this.banIDToolStripMenuItem.Name = "banIDToolStripMenuItem";
+			this.banIDToolStripMenuItem.Size = new System.Drawing.Size(182, 22);
+			this.banIDToolStripMenuItem.Text = "Ban ID";
+			this.banIDToolStripMenuItem.Click += new System.EventHandler(this.banIDToolStripMenuItem_Click);
+			// 
+			// showDebugWindowToolStripMenuItem
+			// 
+			this.showDebugWindowToolStripMenuItem.Name = "showDebugWindowToolStripMenuItem";
+			this.showDebugWindowToolStripMenuItem.Size = new System.Drawing.Size(182, 22);
+			this.showDebugWindowToolStripMenuItem.Text = "Show Debug Window";
+			this.showDebugWindowToolStripMenuItem.Click += new System.EventHandler(this.showDebugWindowToolStripMenuItem_Click);
 			// 
 			// contextPlayer
 			// 

@@ -13,7 +13,7 @@ namespace Announcer
     /// Exported through MEF so the host discovers and loads this plug-in.
     /// </summary>
     [Export(typeof(IRCONPlugin))]
-    public class Announcer : IRCONPlugin
+    public partial class Announcer : IRCONPlugin
     {
         private Timer tmrMensagens = new Timer();
 
@@ -88,8 +88,7 @@ namespace Announcer
 
         public void ServerRemoved(string server)
         {
-            // First throws if no config has this ID.
-            servers.Remove(servers.First(w => w.ID == server));
+            servers.RemoveWhere(w => w.ID == server);
         }
 
         public void PlayerConnected(string server, ulong GUID, string Name)
@@ -98,6 +97,7 @@ namespace Announcer
             // the player instead; players are shared across all servers.
             try { players.Find(w => w.GUID == GUID).Name = Name; }
             catch { players.Add(new PlayerInfoAnnouncer() { GUID = GUID, Name = Name, Kills = 0, Deaths = 0, Ping = 0, Team = 0, TKs = 0 }); }
+            OnConnectionEstablished(server, GUID);
         }
 
         public void PlayerDisconnected(string server, ulong GUID)
