@@ -1,12 +1,10 @@
 using System;
-using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using ChivalryRcon.Extensibility;
 using Xunit;
 
 namespace ChivalryRCON.Tests
