@@ -551,7 +551,7 @@ namespace ChivalryRCON
 				if (File.Exists("servers.cfg"))
 				{
 					toWrite.AddRange(File.ReadAllLines("servers.cfg").Where(s => !s.Contains(((Server)gridServidores.SelectedRows[0].DataBoundItem).ID)));
-					((Server)gridServidores.SelectedRows[0].DataBoundItem).killAsync();
+					((Server)gridServidores.SelectedRows[0].DataBoundItem).Dispose();
 					this._servers.Remove(((Server)gridServidores.SelectedRows[0].DataBoundItem));
 				}
 				File.WriteAllLines("servers.cfg", toWrite);
