@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ChivalryRcon.Extensibility;
 using Xunit;
 
@@ -105,6 +106,10 @@ namespace ChivalryRCON.Tests
             plugin.PlayerChat(server, "!admin help", 2, 1);
             Assert.StartsWith("ShowNotification|Admin notification!" + server + "|", host.Calls.Last());
             Assert.EndsWith("Cheater: !admin help ", host.Calls.Last());
+
+            // A player it has not heard of yet is reported too.
+            plugin.PlayerChat(server, "!report lost", 9, 0);
+            Assert.Contains(Directory.GetFiles(Folder(plugin, "Reports"), server + " - Report - *.log"), f => File.ReadAllText(f).Contains("(9) : !report lost"));
         }
 
         private void WriteMotd(IRCONPlugin plugin, bool isPrivate)
@@ -166,6 +171,21 @@ namespace ChivalryRCON.Tests
         }
 
         [Fact]
+        public void AnnouncerConfigShowsAServerWithoutMessagesInBothModes()
+        {
+            var plugin = Start(new Announcer.Announcer());
+            plugin.ServerConnected(server);
+            using (var form = new Announcer.frmConfig(plugin))
+            {
+                form.Show();
+                ProgramTests.Control<ComboBox>(form, "cmbServer").SelectedItem = server;
+                ProgramTests.Control<RadioButton>(form, "radMessageTypeOnConnect").Checked = true;
+                ProgramTests.Control<RadioButton>(form, "radMessageTypeTimer").Checked = true;
+                Assert.Equal("", ProgramTests.Control<TextBox>(form, "txtMessage").Text);
+            }
+        }
+
+        [Fact]
         public void ChatLoggerAppendsLinesWithNameAndTeamMark()
         {
             var plugin = Start(new ChatLogger.ChatLogger());
@@ -201,7 +221,7 @@ namespace ChivalryRCON.Tests
             Assert.Equal(new ulong[] { 7, 8 }, plugin.servers.Single().reservedGuids);
             Assert.Empty(host.Calls);
             plugin.PlayerConnected(server, 3, "Three");
-            Assert.Contains("KickPlayer|" + server + "|Slot Reservation|3", host.Calls);
+            Assert.Equal(new[] { "KickPlayer|" + server + "|Slot Reservation|3" }, host.Calls);
         }
 
         [Fact]
@@ -210,6 +230,22 @@ namespace ChivalryRCON.Tests
             var plugin = StartReservedSlots(true);
             plugin.PlayerConnected(server, 8, "Reserved");
             Assert.DoesNotContain("KickPlayer|" + server + "|Slot Reservation|8", host.Calls);
+        }
+
+        [Fact]
+        public void ReservedSlotsConfigChangesOnlyThePickedServer()
+        {
+            var plugin = StartReservedSlots(false);
+            using (var form = new ReservedSlots.frmConfig(plugin))
+            {
+                form.Show();
+                ProgramTests.Control<CheckBox>(form, "chkEnable").Checked = true;
+                ProgramTests.Control<NumericUpDown>(form, "numTotalSlots").Value = 10;
+                ProgramTests.Control<ComboBox>(form, "cmbServer").SelectedItem = server;
+                ProgramTests.Control<NumericUpDown>(form, "numReservedSlots").Value = 2;
+                var config = form.tempConfig.Single();
+                Assert.Equal(new object[] { false, 3, 2 }, new object[] { config.init, config.totalSlots, config.reservedSlots });
+            }
         }
 
         [Fact]

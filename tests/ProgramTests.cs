@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -86,7 +87,7 @@ namespace ChivalryRCON.Tests
             }
         }
 
-        private static T Control<T>(Form form, string name) where T : Control
+        internal static T Control<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
         }
@@ -177,6 +178,18 @@ namespace ChivalryRCON.Tests
                 Assert.Equal(new[] { "Announcer 1.1", "Chat Logger 1.0", "Ping Auto Kick 1.0", "Report 1.0", "Reserverd Slots 1.0" },
                     bs.Plugins.Select(p => p.PluginName).OrderBy(n => n));
                 Assert.All(bs.Plugins, p => Assert.Same(form, p.host));
+            }
+            // Without a Plugins folder the program still starts.
+            string plugins = Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "Plugins");
+            Directory.Move(plugins, plugins + ".away");
+            try
+            {
+                using (frmMain form = new frmMain())
+                    typeof(frmMain).GetMethod("LoadPlugins", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            }
+            finally
+            {
+                Directory.Move(plugins + ".away", plugins);
             }
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 open.Close();

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using StandIn = stub::GameServer.GameServer;
@@ -117,6 +119,12 @@ namespace ChivalryRCON.Tests
             game.Send("disconnect " + Bob);
             Assert.True(Wait.For(() => server.Players.Count == 1));
             Assert.True(plugin.Has("PlayerDisconnected|srv|" + Bob));
+
+            // More packets than one read tick takes are read over the next ticks.
+            for (ulong guid = 1; guid <= 250; guid++)
+                game.Send("connect " + guid + " Player" + guid);
+            Assert.True(Wait.For(() => server.Players.Count == 251));
+            Assert.False(plugin.Has("ServerRemoved|srv"));
         }
 
         [Fact]
@@ -194,6 +202,43 @@ namespace ChivalryRCON.Tests
         }
 
         [Fact]
+        public void APacketThatArrivesInTwoPartsIsReadWhole()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                server = Server.Parse("raw;127.0.0.1;" + ((IPEndPoint)listener.LocalEndpoint).Port + ";secret");
+                server.plugins = new[] { plugin }.ToList<ChivalryRcon.Extensibility.IRCONPlugin>();
+                server.initAsync();
+                using (TcpClient far = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = far.GetStream();
+                    Packet hello = new Packet { msgType = Packet.MessageType.SERVER_CONNECT };
+                    hello.addString("challenge");
+                    stream.Write(hello.encode(), 0, hello.encode().Length);
+                    stream.Read(new byte[64], 0, 64);
+                    stream.Write(new Packet { msgType = Packet.MessageType.SERVER_CONNECT_SUCCESS }.encode(), 0, 6);
+                    Assert.True(Wait.For(() => server.Connected));
+
+                    Packet connect = new Packet { msgType = Packet.MessageType.PLAYER_CONNECT };
+                    connect.addGUID(Alice);
+                    connect.addString("Alice");
+                    byte[] data = connect.encode();
+                    stream.Write(data, 0, 10);
+                    Thread.Sleep(1200);
+                    stream.Write(data, 10, data.Length - 10);
+                    Assert.True(Wait.For(() => server.Players.Count == 1));
+                    Assert.False(plugin.Has("ServerRemoved|raw"));
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void TheMainWindowServesThePluginsAsHost()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -205,6 +250,10 @@ namespace ChivalryRCON.Tests
             {
                 frmMain form = new frmMain();
                 form.Show();
+                // With no map chosen and no player row, Change Level and Copy do nothing.
+                ProgramTests.Control<Button>(form, "btnChangeMap").PerformClick();
+                foreach (string item in new[] { "nameToolStripMenuItem", "gUIDToolStripMenuItem" })
+                    ((ToolStripMenuItem)typeof(frmMain).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
                 Assert.True(Wait.For(() => (form.GetMapList("srv") ?? new string[0]).Length == 3));
                 Assert.Equal(new[] { "AOCTD-Start", "AOCFFA-Arena", "AOCTO-Keep" }, form.GetMapList("srv"));
 

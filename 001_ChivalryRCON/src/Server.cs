@@ -239,7 +239,7 @@ namespace ChivalryRCON
                 // Chat lines start with two tab-separated team fields. Here 4 marks an admin
                 // private message and 3 marks an admin message to everyone.
                 if (!hideAdmin)
-                    Chat.Add("4\t4\t"+DateTime.Now.ToString("[hh:mm:ss] ") + (hideAdmin ? "" : "ADMIN(PRIVATE): [" + GUID + "] ") + toSay.Trim());
+                    Chat.Add("4\t4\t"+DateTime.Now.ToString("[HH:mm:ss] ") + (hideAdmin ? "" : "ADMIN(PRIVATE): [" + GUID + "] ") + toSay.Trim());
                 // Only one line is added per call, so removing the oldest entry keeps Chat at no
                 // more than _chatBuffer (100) lines.
                 if (Chat.Count > _chatBuffer)
@@ -264,7 +264,7 @@ namespace ChivalryRCON
                 packet.msgType = Packet.MessageType.SAY_ALL;
                 packet.addString((hideAdmin ? "" : "ADMIN: ") + toSay);
                 if (!hideAdmin)
-                    Chat.Add("3\t3\t"+DateTime.Now.ToString("[hh:mm:ss] ") + (hideAdmin ? "" : "ADMIN: ") + toSay.Trim());
+                    Chat.Add("3\t3\t"+DateTime.Now.ToString("[HH:mm:ss] ") + (hideAdmin ? "" : "ADMIN: ") + toSay.Trim());
                 if (Chat.Count > _chatBuffer)
                 {
                     Chat.RemoveAt(0);
@@ -285,7 +285,7 @@ namespace ChivalryRCON
                 Packet packet = new Packet();
                 packet.msgType = Packet.MessageType.SAY_ALL_BIG;
                 packet.addString(toSay);
-                Chat.Add("3\t3\t" + DateTime.Now.ToString("[hh:mm:ss] ") + "CONSOLE(BIG): " + toSay);
+                Chat.Add("3\t3\t" + DateTime.Now.ToString("[HH:mm:ss] ") + "CONSOLE(BIG): " + toSay);
                 if (Chat.Count > _chatBuffer)
                 {
                     Chat.RemoveAt(0);
@@ -450,18 +450,18 @@ namespace ChivalryRCON
                     {
                         Packet loginPacket = new Packet();
                         loginPacket.decode(Data,0);
-                        // Any reply other than SERVER_CONNECT_SUCCESS leaves the state at Loggin.
-                        // Plugins still get ServerConnected, and the reconnect timer only resets
-                        // from NotLogged.
+                        // Any reply other than SERVER_CONNECT_SUCCESS goes back to NotLogged, so
+                        // the reconnect timer tries again, and plugins are not told of it.
                         if (loginPacket.msgType == Packet.MessageType.SERVER_CONNECT_SUCCESS)
                         {
                             this.loggedState = LogState.Logged;
+                            foreach (IRCONPlugin plugin in plugins)
+                            {
+                                plugin.ServerConnected(this.ID);
+                            }
                         }
-
-                        foreach (IRCONPlugin plugin in plugins)
-                        {
-                            plugin.ServerConnected(this.ID);
-                        }
+                        else
+                            this.loggedState = LogState.NotLogged;
                     }
                     break;
                 case (LogState.Logged):
@@ -495,12 +495,10 @@ namespace ChivalryRCON
                 while (buffer.Count >= 6 && isDecoding)
                 {
                     timeout++;
-                    // After 100 passes in one call the connection is treated as lost, which caps
+                    // After 100 packets in one call the rest waits for the next tick, which caps
                     // how much work one timer tick can do.
                     if (timeout > 100)
                     {
-                        asyncClient_ConnectionLost(null);
-                        isDecoding = false;
                         break;
                     }
                     // Only the first packet's declared size is checked, so a partial packet left
@@ -637,7 +635,7 @@ namespace ChivalryRCON
                                         // on the same team, the map name does not contain
                                         // "aocffa", and the two players are not both on the
                                         // default team 2.
-                                        if (_players[serverGUID].Team == _players[targetGUID].Team && !(MAP.ToLower().Contains("aocffa")) && !(_players[serverGUID].Team == 2 && _players[targetGUID].Team == 2))
+                                        if (_players[serverGUID].Team == _players[targetGUID].Team && !((MAP ?? "").ToLower().Contains("aocffa")) && !(_players[serverGUID].Team == 2 && _players[targetGUID].Team == 2))
                                         {
                                             _players[serverGUID].TKs = _players[serverGUID].TKs + 1;
                                         }
@@ -728,11 +726,11 @@ namespace ChivalryRCON
                                         // packet, the line is marked as team chat.
                                         if (player.Team == team)
                                         {
-                                            Chat.Add(player.Team + "\t" + team + "\t" + DateTime.Now.ToString("[hh:mm:ss] ") + player.Name + "(TEAM): " + message.Trim());
+                                            Chat.Add(player.Team + "\t" + team + "\t" + DateTime.Now.ToString("[HH:mm:ss] ") + player.Name + "(TEAM): " + message.Trim());
                                         }
                                         else
                                         {
-                                            Chat.Add(player.Team + "\t" + team + "\t" + DateTime.Now.ToString("[hh:mm:ss] ") + player.Name + ": " + message.Trim());
+                                            Chat.Add(player.Team + "\t" + team + "\t" + DateTime.Now.ToString("[HH:mm:ss] ") + player.Name + ": " + message.Trim());
                                         }
                                         if (Chat.Count > _chatBuffer)
                                         {
@@ -797,6 +795,8 @@ namespace ChivalryRCON
                                 break;   
                         }
                     }
+                    else
+                        break;
                 }
                 }
                 catch (Exception)
@@ -804,12 +804,18 @@ namespace ChivalryRCON
                     asyncClient_ConnectionLost(null);
                     isDecoding = false;
                 }
-                // Any bytes still left, including a complete packet's trailing partial packet, are
-                // treated as a broken stream and cause a reconnect.
-                if (buffer.Count != 0)
+                // Bytes still left are a packet that has not fully arrived, or packets past the
+                // cap, and wait for the next tick. Only a first header with a message type outside
+                // 3..22 is treated as a broken stream and causes a reconnect.
+                if (buffer.Count >= 6)
                 {
-                    asyncClient_ConnectionLost(null);
-                    isDecoding = false;
+                    Packet leftover = new Packet();
+                    leftover.decode(buffer.ToArray(), 0);
+                    if ((int)leftover.msgType > 22 || (int)leftover.msgType < 3)
+                    {
+                        asyncClient_ConnectionLost(null);
+                        isDecoding = false;
+                    }
                 }
             }
             isDecoding = false;

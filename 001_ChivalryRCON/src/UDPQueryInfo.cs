@@ -19,48 +19,50 @@ namespace ChivalryRCON
         /// <returns></returns>
         static List<string> getUDPPlayersinList(string[] UDPPlayersToCheck, string server, int port)
         {
-            // Nothing here sets a receive timeout, so each Receive below blocks until the server
-            // answers.
-            UdpClient udp_client = new UdpClient(server, port);
-            // Receive overwrites this endpoint with the actual sender, so the address and port
-            // given here are only placeholders.
-            IPEndPoint remote_ip_endpoint = new IPEndPoint(IPAddress.Any, 12345);
-
-            byte[] wakeMsg = new byte[]
+            using (UdpClient udp_client = new UdpClient(server, port))
             {
-                0xff, 0xff, 0xff, 0xff, // Connectionless packets always begin with 0xFFFFFFFF
-                0x55,                   // Code for 'Query information about players'
-                0xff, 0xff, 0xff, 0xff  // Challenge code.  Empty for initial client request.
-            };
+                // One second per Receive; a timeout throws out of this call.
+                udp_client.Client.ReceiveTimeout = 1000;
+                // Receive overwrites this endpoint with the actual sender, so the address and port
+                // given here are only placeholders.
+                IPEndPoint remote_ip_endpoint = new IPEndPoint(IPAddress.Any, 12345);
 
-            udp_client.Send(wakeMsg, wakeMsg.Length);
-
-            byte[] rawData = udp_client.Receive(ref remote_ip_endpoint);
-            // The first five bytes of the reply are the 0xFFFFFFFF header and a type byte;
-            // everything after them is taken as the challenge and echoed back unchanged.
-            byte[] challenge = rawData.Skip(5).ToArray();
-
-            byte[] cmd = new byte[] { 0XFF, 0XFF, 0XFF, 0XFF, 0X55 };
-            byte[] sendMsg = mergeChallenge(cmd, challenge);
-            udp_client.Send(sendMsg, sendMsg.Length);
-
-
-            byte[] receivedData = udp_client.Receive(ref remote_ip_endpoint);
-            // Each player is added once per matching search term, so a name matching two terms
-            // appears twice in the result.
-            UDPPlayer[] retData = getUDPPlayer(receivedData);
-            List<string> allReturnedData = new List<string>();
-            foreach (UDPPlayer player in retData)
-            {
-                foreach (string playerchecking in UDPPlayersToCheck)
+                byte[] wakeMsg = new byte[]
                 {
-                    // Matching is a case-insensitive substring test, so "bob" matches "Bobby" and
-                    // an empty search term matches every player.
-                    if (player.Name.ToLower().Contains(playerchecking.ToLower()))
-                        allReturnedData.Add(player.Name);
+                    0xff, 0xff, 0xff, 0xff, // Connectionless packets always begin with 0xFFFFFFFF
+                    0x55,                   // Code for 'Query information about players'
+                    0xff, 0xff, 0xff, 0xff  // Challenge code.  Empty for initial client request.
+                };
+
+                udp_client.Send(wakeMsg, wakeMsg.Length);
+
+                byte[] rawData = udp_client.Receive(ref remote_ip_endpoint);
+                // The first five bytes of the reply are the 0xFFFFFFFF header and a type byte;
+                // everything after them is taken as the challenge and echoed back unchanged.
+                byte[] challenge = rawData.Skip(5).ToArray();
+
+                byte[] cmd = new byte[] { 0XFF, 0XFF, 0XFF, 0XFF, 0X55 };
+                byte[] sendMsg = mergeChallenge(cmd, challenge);
+                udp_client.Send(sendMsg, sendMsg.Length);
+
+
+                byte[] receivedData = udp_client.Receive(ref remote_ip_endpoint);
+                // Each player is added once per matching search term, so a name matching two terms
+                // appears twice in the result.
+                UDPPlayer[] retData = getUDPPlayer(receivedData);
+                List<string> allReturnedData = new List<string>();
+                foreach (UDPPlayer player in retData)
+                {
+                    foreach (string playerchecking in UDPPlayersToCheck)
+                    {
+                        // Matching is a case-insensitive substring test, so "bob" matches "Bobby" and
+                        // an empty search term matches every player.
+                        if (player.Name.ToLower().Contains(playerchecking.ToLower()))
+                            allReturnedData.Add(player.Name);
+                    }
                 }
+                return allReturnedData;
             }
-            return allReturnedData;
         }
 
 
@@ -73,33 +75,36 @@ namespace ChivalryRCON
         public static UDPPlayer[] getUDPPlayerAndScores(string server, int port)
         {
 
-            UdpClient udp_client = new UdpClient(server, port);
-            IPEndPoint remote_ip_endpoint = new IPEndPoint(IPAddress.Any, 12345);
-
-            byte[] wakeMsg = new byte[]
+            using (UdpClient udp_client = new UdpClient(server, port))
             {
-                0xff, 0xff, 0xff, 0xff, // Connectionless packets always begin with 0xFFFFFFFF
-                0x55,                   // Code for 'Query information about players'
-                0xff, 0xff, 0xff, 0xff  // Challenge code.  Empty for initial client request.
-            };
+                // One second per Receive; a timeout throws out of this call.
+                udp_client.Client.ReceiveTimeout = 1000;
+                IPEndPoint remote_ip_endpoint = new IPEndPoint(IPAddress.Any, 12345);
 
-            udp_client.Send(wakeMsg, wakeMsg.Length);
-            byte[] rawData = udp_client.Receive(ref remote_ip_endpoint);
-            // The reply must carry at least five bytes; with fewer, the challenge is empty and the
-            // second request is just the bare command.
-            byte[] challenge = rawData.Skip(5).ToArray();
+                byte[] wakeMsg = new byte[]
+                {
+                    0xff, 0xff, 0xff, 0xff, // Connectionless packets always begin with 0xFFFFFFFF
+                    0x55,                   // Code for 'Query information about players'
+                    0xff, 0xff, 0xff, 0xff  // Challenge code.  Empty for initial client request.
+                };
 
-            byte[] cmd = new byte[] { 0XFF, 0XFF, 0XFF, 0XFF, 0X55 };
-            byte[] sendMsg = mergeChallenge(cmd, challenge);
-            udp_client.Send(sendMsg, sendMsg.Length);
+                udp_client.Send(wakeMsg, wakeMsg.Length);
+                byte[] rawData = udp_client.Receive(ref remote_ip_endpoint);
+                // The reply must carry at least five bytes; with fewer, the challenge is empty and the
+                // second request is just the bare command.
+                byte[] challenge = rawData.Skip(5).ToArray();
+
+                byte[] cmd = new byte[] { 0XFF, 0XFF, 0XFF, 0XFF, 0X55 };
+                byte[] sendMsg = mergeChallenge(cmd, challenge);
+                udp_client.Send(sendMsg, sendMsg.Length);
 
 
-            byte[] receivedData = udp_client.Receive(ref remote_ip_endpoint);
-            // This is the same two-step handshake as getUDPPlayersinList, without filtering or a
-            // receive timeout.
-            UDPPlayer[] retData = getUDPPlayer(receivedData);
+                byte[] receivedData = udp_client.Receive(ref remote_ip_endpoint);
+                // This is the same two-step handshake as getUDPPlayersinList, without filtering.
+                UDPPlayer[] retData = getUDPPlayer(receivedData);
 
-            return retData;
+                return retData;
+            }
         }
 
         /// <summary>

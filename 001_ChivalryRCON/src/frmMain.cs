@@ -35,7 +35,8 @@ namespace ChivalryRCON
 				{
 					string[] servers = File.ReadAllLines("servers.cfg");
 					foreach (string s in servers)
-						_servers.Add(Server.Parse(s)); //Parse the servers and add them to the main list
+						try { _servers.Add(Server.Parse(s)); } //Parse the servers and add them to the main list
+						catch { } //A malformed line is skipped, the rest still load
 				}
 			}
 			catch { }//Do nothing :) 
@@ -58,7 +59,7 @@ namespace ChivalryRCON
 			var catalog = new AggregateCatalog();//Use System.ComponentModel.Composition to load our plugins.
 			var pluginpath = Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(frmMain)).Location),
 											"Plugins");
-			var path = pluginpath ?? "./"; //By default we load from application directory, Plugins folder
+			var path = Directory.Exists(pluginpath) ? pluginpath : "./"; //By default we load from application directory, Plugins folder
 			catalog.Catalogs.Add(new DirectoryCatalog(path)); //By using DirectoryCatalog, new ones are loaded on startup
 
 			var container = new CompositionContainer(catalog); //Create the container
@@ -250,7 +251,7 @@ namespace ChivalryRCON
 
 		private void nameToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (gridServidores.SelectedRows.Count == 1) //are we on?
+			if (gridPlayers.SelectedRows.Count == 1) //are we on?
 				Clipboard.SetText(((Player)gridPlayers.SelectedRows[0].DataBoundItem).Name.ToString()); //copy to the clipboard
 		}
 
@@ -279,7 +280,7 @@ namespace ChivalryRCON
 
 		private void btnChangeMap_Click(object sender, EventArgs e)
 		{
-			if (gridServidores.SelectedRows.Count == 1)
+			if (gridServidores.SelectedRows.Count == 1 && cmbMaps.SelectedValue != null)
 			{
 				((Server)gridServidores.SelectedRows[0].DataBoundItem).changeMap(cmbMaps.SelectedValue.ToString()); //Get a map to select!
 			}
@@ -287,7 +288,7 @@ namespace ChivalryRCON
 
 		private void gUIDToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (gridServidores.SelectedRows.Count == 1)
+			if (gridPlayers.SelectedRows.Count == 1)
 				Clipboard.SetText(((Player)gridPlayers.SelectedRows[0].DataBoundItem).GUID.ToString()); //Copy the GUID to our clipboard.
 		}
 
@@ -550,10 +551,10 @@ namespace ChivalryRCON
 			{
 				if (File.Exists("servers.cfg"))
 				{
-					toWrite.AddRange(File.ReadAllLines("servers.cfg").Where(s => !s.Contains(((Server)gridServidores.SelectedRows[0].DataBoundItem).ID)));
-					((Server)gridServidores.SelectedRows[0].DataBoundItem).Dispose();
-					this._servers.Remove(((Server)gridServidores.SelectedRows[0].DataBoundItem));
+					toWrite.AddRange(File.ReadAllLines("servers.cfg").Where(s => s.Split(';')[0] != ((Server)gridServidores.SelectedRows[0].DataBoundItem).ID));
 				}
+				((Server)gridServidores.SelectedRows[0].DataBoundItem).Dispose();
+				this._servers.Remove(((Server)gridServidores.SelectedRows[0].DataBoundItem));
 				File.WriteAllLines("servers.cfg", toWrite);
 			}
 		}

@@ -170,14 +170,13 @@ namespace PingAutoKick
                     {
                         players.Find(w => w.GUID == GUID).PingCount += 1;
                     }
-                }
 
-                // Runs even when init is false, so a count built up while enabled can still kick
-                // after disabling. With maxCount 10 the kick comes on the 11th high reading, since
-                // the test is strictly greater.
-                if (players.Find(w => w.GUID == GUID).PingCount > servers.Find(w => w.ID == server).maxCount)
-                {
-                    host.KickPlayer(server, "Your ping is too High MAX:" + servers.Find(w => w.ID == server).maxPing, GUID);
+                    // Only while enabled. With maxCount 10 the kick comes on the 11th high reading,
+                    // since the test is strictly greater.
+                    if (players.Find(w => w.GUID == GUID).PingCount > servers.Find(w => w.ID == server).maxCount)
+                    {
+                        host.KickPlayer(server, "Your ping is too High MAX:" + servers.Find(w => w.ID == server).maxPing, GUID);
+                    }
                 }
             }
             catch { }

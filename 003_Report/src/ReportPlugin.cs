@@ -87,18 +87,18 @@ namespace Report
                 if (message.ToLower().Trim().StartsWith("!report"))  // Checks to see if a player said "!report"
                 {
                     // Checks that if the file doesn't exist based on the server id and the current timestamp
-                    if (!System.IO.File.Exists(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_hh-mm-ss") + ".log")))
+                    if (!System.IO.File.Exists(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log")))
                     {
                         // Creates a new file with the server Id and the timestamp
-                        System.IO.File.Create(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_hh-mm-ss") + ".log")).Close();
+                        System.IO.File.Create(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log")).Close();
                     }
                     // The file name is rebuilt from the clock each time, so a second boundary
                     // between these steps can write to a different file than the one just created.
                     sbuilderOutput.AppendFormat("{0} ({1}) {2}{3}: {4} " + Environment.NewLine,
-                        DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"),
+                        DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
                         GUID, // The id of the player who reported.
-                        players.Find(w => w.GUID == GUID).Name, // Finds the player's name based on the id.
-                        players.Find(w => w.GUID == GUID).Team == team ? "(Team)" : "", // Marks the message when the player's team matches the chat team.
+                        players.Find(w => w.GUID == GUID)?.Name, // Finds the player's name based on the id.
+                        players.Find(w => w.GUID == GUID)?.Team == team ? "(Team)" : "", // Marks the message when the player's team matches the chat team.
                         message);
 
                     // Only players whose serverID matches are listed, because the list holds
@@ -109,12 +109,12 @@ namespace Report
                     }
                     // AppendAllText creates the file if absent, and two reports in the same second
                     // share one file.
-                    System.IO.File.AppendAllText(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_hh-mm-ss") + ".log"), sbuilderOutput.ToString());
+                    System.IO.File.AppendAllText(System.IO.Path.Combine(path, server + " - Report - " + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log"), sbuilderOutput.ToString());
                     host.ShowNotification("NEW REPORT!" + server, string.Format("{0} ({1}) {2}{3}: {4} ",
-                        DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"),
+                        DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
                         GUID,
-                        players.Find(w => w.GUID == GUID).Name,
-                        players.Find(w => w.GUID == GUID).Team == team ? "(Team)" : "",
+                        players.Find(w => w.GUID == GUID)?.Name,
+                        players.Find(w => w.GUID == GUID)?.Team == team ? "(Team)" : "",
                         message));
                 }
                 // This is not an else, so a message starting with "!report" never also matches
@@ -122,10 +122,10 @@ namespace Report
                 if (message.ToLower().Trim().StartsWith("!admin"))
                 {
                     host.ShowNotification("Admin notification!" + server, string.Format("{0} ({1}) {2}{3}: {4} ",
-                        DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"),
+                        DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
                         GUID,
-                        players.Find(w => w.GUID == GUID).Name,
-                        players.Find(w => w.GUID == GUID).Team == team ? "(Team)" : "",
+                        players.Find(w => w.GUID == GUID)?.Name,
+                        players.Find(w => w.GUID == GUID)?.Team == team ? "(Team)" : "",
                         message));
                 }
             }

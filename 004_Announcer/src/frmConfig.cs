@@ -56,7 +56,10 @@ namespace Announcer
 				chkPrivate.Checked = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).onConnect.isPrivate;
 			}
 			else
+			{
 				txtMessage.Text = "";
+				chkPrivate.Checked = false;
+			}
 
 			chkEnable.Checked = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).enableOnConnect;
 		}
@@ -86,13 +89,16 @@ namespace Announcer
 				// Value is zeroed before Maximum is lowered so the later read starts at the first
 				// message of the new server.
 				numMessage.Value = 0;
-				// With an empty list Maximum becomes -1, which NumericUpDown rejects, so the
-				// fields keep the previous server's text.
-				numMessage.Maximum = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Count - 1;
+				// With an empty list Maximum stays 0, and the failed read below clears the fields.
+				numMessage.Maximum = Math.Max(0, result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Count - 1);
 				txtMessage.Text = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages[Convert.ToInt32(numMessage.Value)].message;
 				numInterval.Value = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages[Convert.ToInt32(numMessage.Value)].interval;
 			}
-			catch { }
+			catch
+			{
+				txtMessage.Text = "";
+				numInterval.Value = 30;
+			}
 		}
 
 		private void btnAdd_Click(object sender, EventArgs e)

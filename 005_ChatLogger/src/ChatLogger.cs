@@ -51,13 +51,13 @@ namespace ChatLogger
                 // NullReferenceException, so the catch below writes the line with " - " in place
                 // of a name. "(Team)" is added only when the message's team equals the player's
                 // stored team.
-                log.AppendFormat("{0} ({1}) {2}{3}: {4} " + Environment.NewLine, DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"), GUID, players.Find(w => w.GUID == GUID).Name, (players.Find(w => w.GUID == GUID).Team == team ? "(Team)" : ""), message);
+                log.AppendFormat("{0} ({1}) {2}{3}: {4} " + Environment.NewLine, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"), GUID, players.Find(w => w.GUID == GUID).Name, (players.Find(w => w.GUID == GUID).Team == team ? "(Team)" : ""), message);
             }
             catch
             {
                 // Same layout as the line above, so every entry reads "timestamp (GUID) name:
                 // message".
-                log.AppendFormat("{0} ({1}) {2}{3}: {4} " + Environment.NewLine, DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"), GUID, " - ", "", message);
+                log.AppendFormat("{0} ({1}) {2}{3}: {4} " + Environment.NewLine, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"), GUID, " - ", "", message);
             }
 
             File.AppendAllText(Path.Combine(path, server + " - Chat.log"), log.ToString());

@@ -77,9 +77,9 @@ namespace ReservedSlots {
                 if (players.FindAll(w => w.serverID == server).Count() > serv.totalSlots - serv.reservedSlots) {
                     // He's not in the list... kick him
                     if (!serv.reservedGuids.Contains(GUID)) {
-                        // The joining player was already added above, so the counts below include
-                        // them.
+                        // The joining player was added above; once kicked he no longer counts below.
                         host.KickPlayer(server, "Slot Reservation", GUID);
+                        PlayerDisconnected(server, GUID);
                     }
 
                     // When the server is exactly full, one more unlisted player is removed to keep

@@ -14,8 +14,8 @@ namespace ReservedSlots {
         public List<ServerConfig> tempConfig;
         private ReservedSlots _caller;
         /// <summary>
-        /// Lists start empty until a server is picked; the value and checkbox handlers look up the
-        /// selected server, so they rely on a selection existing when they fire.
+        /// Lists start empty until a server is picked; the value and checkbox handlers change the
+        /// selected server's config, and nothing while none is selected.
         /// </summary>
         public frmConfig(ReservedSlots caller) {
             InitializeComponent();
@@ -138,15 +138,18 @@ namespace ReservedSlots {
         }
 
         private void chkEnable_CheckedChanged(object sender, EventArgs e) {
-            tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init = chkEnable.Checked;
+            if (cmbServer.SelectedItem != null)
+                tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init = chkEnable.Checked;
         }
 
         private void numericUpDown1_ValueChanged(object sender, EventArgs e) {
-            tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).totalSlots = Convert.ToInt32(numTotalSlots.Value);
+            if (cmbServer.SelectedItem != null)
+                tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).totalSlots = Convert.ToInt32(numTotalSlots.Value);
         }
 
         private void numericUpDown2_ValueChanged(object sender, EventArgs e) {
-            tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).reservedSlots = Convert.ToInt32(numReservedSlots.Value);
+            if (cmbServer.SelectedItem != null)
+                tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).reservedSlots = Convert.ToInt32(numReservedSlots.Value);
         }
     }
 }
