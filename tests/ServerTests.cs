@@ -216,7 +216,8 @@ namespace ChivalryRCON.Tests
                     NetworkStream stream = far.GetStream();
                     Packet hello = new Packet { msgType = Packet.MessageType.SERVER_CONNECT };
                     hello.addString("challenge");
-                    stream.Write(hello.encode(), 0, hello.encode().Length);
+                    byte[] greeting = hello.encode();
+                    stream.Write(greeting, 0, greeting.Length);
                     stream.Read(new byte[64], 0, 64);
                     stream.Write(new Packet { msgType = Packet.MessageType.SERVER_CONNECT_SUCCESS }.encode(), 0, 6);
                     Assert.True(Wait.For(() => server.Connected));
