@@ -42,7 +42,7 @@ namespace ChivalryRCON
             UNBAN_PLAYER
         }
 
-        private const int headerSize = 6;
+        public const int headerSize = 6;
         private List<byte> data = new List<byte>();
         private int readIndex = 0;
         public MessageType msgType;

@@ -492,7 +492,7 @@ namespace ChivalryRCON
                 {
                 // The loop needs at least 6 bytes before it reads a packet size. Fewer bytes are
                 // left in the buffer until more data arrives.
-                while (buffer.Count >= 6 && isDecoding)
+                while (buffer.Count >= Packet.headerSize && isDecoding)
                 {
                     timeout++;
                     // After 100 packets in one call the rest waits for the next tick, which caps
@@ -807,7 +807,7 @@ namespace ChivalryRCON
                 // Bytes still left are a packet that has not fully arrived, or packets past the
                 // cap, and wait for the next tick. Only a first header with a message type outside
                 // 3..22 is treated as a broken stream and causes a reconnect.
-                if (buffer.Count >= 6)
+                if (buffer.Count >= Packet.headerSize)
                 {
                     Packet leftover = new Packet();
                     leftover.decode(buffer.ToArray(), 0);

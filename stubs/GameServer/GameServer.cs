@@ -290,10 +290,10 @@ namespace GameServer
         //One whole packet, or null when the connection is closed.
         private static Packet Read(NetworkStream stream)
         {
-            byte[] header = ReadBytes(stream, 6);
+            byte[] header = ReadBytes(stream, Packet.headerSize);
             if (header == null)
                 return null;
-            byte[] body = ReadBytes(stream, Packet.getPacketSize(header, 0) - 6);
+            byte[] body = ReadBytes(stream, Packet.getPacketSize(header, 0) - Packet.headerSize);
             if (body == null)
                 return null;
             Packet packet = new Packet();
