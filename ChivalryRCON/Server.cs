@@ -487,17 +487,17 @@ namespace ChivalryRCON
             {
                 int index = 0;
                 isDecoding = true;
-                int timeout = 0;
+                int packetCount = 0;
                 try
                 {
                 // The loop needs at least 6 bytes before it reads a packet size. Fewer bytes are
                 // left in the buffer until more data arrives.
                 while (buffer.Count >= Packet.headerSize && isDecoding)
                 {
-                    timeout++;
+                    packetCount++;
                     // After 100 packets in one call the rest waits for the next tick, which caps
                     // how much work one timer tick can do.
-                    if (timeout > 100)
+                    if (packetCount > 100)
                     {
                         break;
                     }
@@ -510,9 +510,9 @@ namespace ChivalryRCON
                         newPacket.decode(buffer.ToArray(), index);
                         // A message type outside 3..22 means the stream is out of step. The
                         // connection is dropped instead of trying to find the next packet
-                        // boundary. Since the timeout is already capped at 100, the "> 200" test
+                        // boundary. Since the count is already capped at 100, the "> 200" test
                         // never decides anything here.
-                        if ((int)newPacket.msgType > 22 || (int)newPacket.msgType < 3 || timeout > 200)
+                        if ((int)newPacket.msgType > 22 || (int)newPacket.msgType < 3 || packetCount > 200)
                         {
                             asyncClient_ConnectionLost(null);
                             break;
@@ -627,7 +627,7 @@ namespace ChivalryRCON
                                     try
                                     {
                                         //Decode Steam ID as Long-Long value
-                                        ulong serverGUID = newPacket.getGUID();
+                                        ulong attackerGUID = newPacket.getGUID();
                                         ulong targetGUID = newPacket.getGUID();
                                         String weapon = newPacket.getString();
                                        
@@ -635,19 +635,19 @@ namespace ChivalryRCON
                                         // on the same team, the map name does not contain
                                         // "aocffa", and the two players are not both on the
                                         // default team 2.
-                                        if (_players[serverGUID].Team == _players[targetGUID].Team && !((MAP ?? "").ToLower().Contains("aocffa")) && !(_players[serverGUID].Team == 2 && _players[targetGUID].Team == 2))
+                                        if (_players[attackerGUID].Team == _players[targetGUID].Team && !((MAP ?? "").ToLower().Contains("aocffa")) && !(_players[attackerGUID].Team == 2 && _players[targetGUID].Team == 2))
                                         {
-                                            _players[serverGUID].TKs = _players[serverGUID].TKs + 1;
+                                            _players[attackerGUID].TKs = _players[attackerGUID].TKs + 1;
                                         }
                                         else
                                         {
-                                            _players[serverGUID].Kills = _players[serverGUID].Kills + 1;
+                                            _players[attackerGUID].Kills = _players[attackerGUID].Kills + 1;
                                         }
                                         _players[targetGUID].Deaths = _players[targetGUID].Deaths + 1;
                                         
                                         foreach (IRCONPlugin plugin in plugins)
                                         {
-                                            plugin.PlayerKill(this.ID, serverGUID, targetGUID, weapon);
+                                            plugin.PlayerKill(this.ID, attackerGUID, targetGUID, weapon);
                                         }
                                         NotifyPropertyChanged("playersKill");
                                     }

@@ -18,7 +18,7 @@ namespace ChivalryRCON
 		private BindingList<Server> _servers = new BindingList<Server>();//Used to store all the servers that will be syncronized.
 		private BindingList<Player> _players = new BindingList<Player>();//Store the players present in the list
 		private BindingList<string> _maps = new BindingList<string>();
-		private Font refularFont = new Font("Consolas", 9.75f, FontStyle.Regular);
+		private Font regularFont = new Font("Consolas", 9.75f, FontStyle.Regular);
 		private Font boldFont = new Font("Consolas", 9.75f, FontStyle.Bold);
 		public frmMain()
 		{
@@ -40,7 +40,7 @@ namespace ChivalryRCON
 				}
 			}
 			catch { }//Do nothing :) 
-			refularFont = richTextBox1.Font;
+			regularFont = richTextBox1.Font;
 			LoadPlugins();
 			gridServidores.DataSource = _servers;//Link the datasource of servidores to the grid
 			gridPlayers.DataSource = _players;//Link the datasource of players to the grid
@@ -188,25 +188,25 @@ namespace ChivalryRCON
 			return s.Split(new char[] { '\n' }, linesToRemove + 1, StringSplitOptions.RemoveEmptyEntries).Skip(linesToRemove).FirstOrDefault();
 		}
 
-		private void refreshChat(Server chat) //Refresh the chat for a particular server.
+		private void refreshChat(Server server) //Refresh the chat for a particular server.
 		{
 			if (richTextBox1.InvokeRequired) //Need to invoke, if we are running in another thread.
 			{
 				refreshChatCallback g = new refreshChatCallback(refreshChat);
-				this.Invoke(g, new object[] { chat });
+				this.Invoke(g, new object[] { server });
 				return;
 			}
-			richTextBox1.Lines = chat.Chat.Select(chatLine => chatLine.Split('\t')[2]).ToArray(); //Show the message text of every chat line.
+			richTextBox1.Lines = server.Chat.Select(chatLine => chatLine.Split('\t')[2]).ToArray(); //Show the message text of every chat line.
 			int lastsize = 0; //Position to care about
 			if (richTextBox1.Text.Length > 0) //Add colors!
 			{
-				foreach (string chatLine in chat.Chat.ToArray()) //Laod em up
+				foreach (string chatLine in server.Chat.ToArray()) //Laod em up
 				{
 					string[] chats = chatLine.Split('\t'); //Position 0 = Color into team right?
 					richTextBox1.SelectionStart = lastsize; //start position for our selection
 					richTextBox1.SelectionLength = chats[2].IndexOf(": "); //this gets the player name color !!! :D
 					lastsize += chats[2].IndexOf(": ");
-					richTextBox1.SelectionFont = refularFont;
+					richTextBox1.SelectionFont = regularFont;
 					//All the color possibilities.
 					switch (chats[0])
 					{
@@ -236,7 +236,7 @@ namespace ChivalryRCON
 					richTextBox1.SelectionStart = lastsize; //Update the other line now :D
 					richTextBox1.SelectionLength = chats[2].Length - (chats[2].IndexOf(": ")) + 1;
 					richTextBox1.SelectionColor = System.Drawing.ColorTranslator.FromHtml("#000000");
-					richTextBox1.SelectionFont = refularFont;
+					richTextBox1.SelectionFont = regularFont;
 					lastsize += richTextBox1.SelectionLength; //Update and go again
 				}
 				richTextBox1.SelectionStart = richTextBox1.Text.Length - 1; //Move the caret to the end of the textbox
@@ -643,7 +643,7 @@ namespace ChivalryRCON
 		#endregion
 		delegate void syncPlayerCallback(List<Player> reference, ref BindingList<Player> toSync);
 		delegate void syncStringCallback(List<string> reference, ref BindingList<string> toSync);
-		delegate void refreshChatCallback(Server chat);
+		delegate void refreshChatCallback(Server server);
 
 		#region Windows Form Designer generated code
 
