@@ -18,28 +18,25 @@ namespace Announcer
 				// A public welcome greets every tracked player not yet welcomed, not only the one
 				// joining.
 				if (!message.isPrivate)
-					foreach (var k in players)
+					foreach (var player in players)
 					{
-						PlayerInfoAnnouncer room = k;
-						if (room != null && !room.hasBeenWelcomed)
+						if (player != null && !player.hasBeenWelcomed)
 						{
-							string msg;
-							msg = message.message.Replace("{username}", k.Name);
+							string msg = message.message.Replace("{username}", player.Name);
 
 							host.SayToAll(serverID, msg, true);
-							room.hasBeenWelcomed = true;
+							player.hasBeenWelcomed = true;
 						}
 					}
 				else
 				{
-                    PlayerInfoAnnouncer room = players.Find(w => w.GUID == playerId);
-					if (room != null && !room.hasBeenWelcomed)
+                    PlayerInfoAnnouncer player = players.Find(w => w.GUID == playerId);
+					if (player != null && !player.hasBeenWelcomed)
 					{
-						string msg;
-                        msg = message.message.Replace("{username}", room.Name);
+						string msg = message.message.Replace("{username}", player.Name);
 
 						host.SayToPlayer(serverID, msg, playerId, true);
-						room.hasBeenWelcomed = true;
+						player.hasBeenWelcomed = true;
 					}
 
 				}

@@ -60,11 +60,11 @@ namespace Announcer
 			{
 				AnnouncerMessage ret = new AnnouncerMessage();
 				// A limit of 3 parts keeps any semicolons inside the message text intact.
-				string[] ar = s.Split(new char[] { ';' }, 3);
+				string[] fields = s.Split(new char[] { ';' }, 3);
 
-				ret.interval = int.Parse(ar[0]);
-				ret.isPrivate = ar[1] == "1";
-				ret.message = ar[2];
+				ret.interval = int.Parse(fields[0]);
+				ret.isPrivate = fields[1] == "1";
+				ret.message = fields[2];
 
 				return ret;
 			}
@@ -120,7 +120,7 @@ namespace Announcer
 
 			if (publicMessages != null)
 			{
-				foreach (var key in publicMessages) sb.AppendLine(key.ToString());
+				foreach (var message in publicMessages) sb.AppendLine(message.ToString());
 			}
 
 			return sb.ToString();
@@ -130,29 +130,29 @@ namespace Announcer
 		{
 			try
 			{
-				ServerConfig x = new ServerConfig();
+				ServerConfig config = new ServerConfig();
 				// Splits on Environment.NewLine to match the AppendLine used in ToString.
-				string[] ar = s.Split(new string[] { Environment.NewLine },StringSplitOptions.None);
+				string[] lines = s.Split(new string[] { Environment.NewLine },StringSplitOptions.None);
 
-				x.ID = ar[0].Split(';')[0];
-				x.enableOnConnect = ar[0].Split(';')[1] == "1";
-				for (int i = 1; i < ar.Count(); i++)
+				config.ID = lines[0].Split(';')[0];
+				config.enableOnConnect = lines[0].Split(';')[1] == "1";
+				for (int i = 1; i < lines.Count(); i++)
 				{
-					if (!string.IsNullOrEmpty(ar[i]))
+					if (!string.IsNullOrEmpty(lines[i]))
 						switch(i)
 						{
 							// Line 1 is always the welcome message, even when it is stored while
 							// disabled.
 							case 1:
-								x.onConnect = AnnouncerMessage.Parse(ar[i]);
+								config.onConnect = AnnouncerMessage.Parse(lines[i]);
 								break;
 							default:
-								if (!string.IsNullOrEmpty(ar[i])) x.publicMessages.Add(AnnouncerMessage.Parse(ar[i]));
+								if (!string.IsNullOrEmpty(lines[i])) config.publicMessages.Add(AnnouncerMessage.Parse(lines[i]));
 								break;
 						}
 				}
 
-				return x;
+				return config;
 			}
 			catch { return null; }
 		}

@@ -151,28 +151,28 @@ namespace Announcer
 		{
 			if (!radMessageTypeTimer.Checked)
 			{
-				AnnouncerMessage x = new AnnouncerMessage();
-				x.message = txtMessage.Text;
+				AnnouncerMessage welcome = new AnnouncerMessage();
+				welcome.message = txtMessage.Text;
 				// For the welcome message interval only mirrors the enable flag, 1 or 0; it is not
 				// a time.
-				x.interval = (chkEnable.Checked ? 1 : 0);
-				x.isPrivate = chkPrivate.Checked;
+				welcome.interval = (chkEnable.Checked ? 1 : 0);
+				welcome.isPrivate = chkPrivate.Checked;
 
-				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).onConnect = x;
+				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).onConnect = welcome;
 				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).enableOnConnect = chkEnable.Checked;
 
 				return;
 			}
 
-			AnnouncerMessage me = new AnnouncerMessage();
-			me.message = txtMessage.Text;
-			me.interval = Convert.ToInt32(numInterval.Value);
+			AnnouncerMessage timedMessage = new AnnouncerMessage();
+			timedMessage.message = txtMessage.Text;
+			timedMessage.interval = Convert.ToInt32(numInterval.Value);
 
 			if (result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Count != 0) 
-				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages[Convert.ToInt32(numMessage.Value)] = me;
+				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages[Convert.ToInt32(numMessage.Value)] = timedMessage;
 			else
 			{
-				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Add(me);
+				result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Add(timedMessage);
 				numMessage.Maximum = result.First(w => w.ID == cmbServer.SelectedItem.ToString()).publicMessages.Count - 1;
 				// The list now holds exactly one message, so the selector range collapses to index
 				// 0.

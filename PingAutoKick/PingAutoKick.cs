@@ -21,14 +21,14 @@ namespace PingAutoKick
         public string ID { get; set; }
         public int maxPing { get; set; }
         public int maxCount { get; set; }
-        public bool init { get; set; }
+        public bool enabled { get; set; }
 
         /// <summary>
         /// Inverse of Parse, e.g. "srv1;250;10;0" for a disabled server with the defaults.
         /// </summary>
         public override string ToString()
         {
-            return ID + ";" + maxPing + ";" + maxCount + ";" + (init ? "1" : "0");
+            return ID + ";" + maxPing + ";" + maxCount + ";" + (enabled ? "1" : "0");
         }
         /// <summary>
         /// Expects exactly "ID;maxPing;maxCount;flag" as written by ToString; fewer than four
@@ -43,7 +43,7 @@ namespace PingAutoKick
             config.ID = p[0];
             config.maxPing = Int32.Parse(p[1]);
             config.maxCount = Int32.Parse(p[2]);
-            config.init = p[3] == "1";
+            config.enabled = p[3] == "1";
 
             return config;
         }
@@ -100,7 +100,7 @@ namespace PingAutoKick
 
                 ServerConfig tempConfig = new ServerConfig();
                 tempConfig.ID = server;
-                tempConfig.init = false;
+                tempConfig.enabled = false;
                 tempConfig.maxCount = 10;
                 tempConfig.maxPing = 250;
                 servers.Add(tempConfig);
@@ -163,7 +163,7 @@ namespace PingAutoKick
             {
                 // servers.Find returns null for an unknown server, so the NullReferenceException
                 // lands in the empty catch and no ping is counted or acted on.
-                if (servers.Find(w => w.ID == server).init)
+                if (servers.Find(w => w.ID == server).enabled)
                 {
                     // A reading equal to maxPing counts as too high.
                     if (players.Find(w => w.GUID == GUID).Ping >= servers.Find(w => w.ID == server).maxPing)

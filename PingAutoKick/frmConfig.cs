@@ -27,7 +27,7 @@ namespace PingAutoKick
             
                 numMaxPing.Value = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).maxPing;
                 numMaxCount.Value = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).maxCount;
-                chkEnable.Checked = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init;
+                chkEnable.Checked = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).enabled;
 
         }
 
@@ -53,7 +53,7 @@ namespace PingAutoKick
         {
             if (cmbServer.SelectedItem == null)
                 return;
-            tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init = chkEnable.Checked;
+            tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).enabled = chkEnable.Checked;
         }
 
         private void btnOk_Click(object sender, EventArgs e)

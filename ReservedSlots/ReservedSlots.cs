@@ -41,7 +41,7 @@ namespace ReservedSlots {
                 File.Create(Path.Combine(path, String.Format("{0} - RS.cfg", server))).Close();
 
                 // Config Server
-                var sc = new ServerConfig() { ID = server, init = false, reservedSlots = 0, totalSlots = 0 };
+                var sc = new ServerConfig() { ID = server, enabled = false, reservedSlots = 0, totalSlots = 0 };
                 servers.Add(sc);
 
                 // Write config
@@ -71,7 +71,7 @@ namespace ReservedSlots {
 
             // Check if GUID is present and if a reserved slot has to be kicked
             var serv = servers.Find(w => w.ID == server);
-            if (serv.init) {
+            if (serv.enabled) {
                 // Kicking starts once the count exceeds the free slots, total minus reserved. With
                 // 32 total and 4 reserved, the 29th player on the server triggers it.
                 if (players.FindAll(w => w.serverID == server).Count() > serv.totalSlots - serv.reservedSlots) {

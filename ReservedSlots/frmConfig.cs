@@ -22,7 +22,7 @@ namespace ReservedSlots {
 
             // Clone configs
             tempConfig = caller.servers.Select(s => new ServerConfig() {
-                ID = s.ID, totalSlots = s.totalSlots, reservedSlots = s.reservedSlots, init = s.init,
+                ID = s.ID, totalSlots = s.totalSlots, reservedSlots = s.reservedSlots, enabled = s.enabled,
                 reservedGuids = new List<ulong>(s.reservedGuids)
             }).ToList();
 
@@ -62,8 +62,8 @@ namespace ReservedSlots {
             // with larger slot counts stops this handler here.
             numReservedSlots.Value = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).reservedSlots;
 
-            // Set init
-            chkEnable.Checked = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init;
+            // Set enabled
+            chkEnable.Checked = tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).enabled;
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace ReservedSlots {
 
         private void chkEnable_CheckedChanged(object sender, EventArgs e) {
             if (cmbServer.SelectedItem != null)
-                tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).init = chkEnable.Checked;
+                tempConfig.Find(w => w.ID == cmbServer.SelectedItem.ToString()).enabled = chkEnable.Checked;
         }
 
         private void numericUpDown1_ValueChanged(object sender, EventArgs e) {

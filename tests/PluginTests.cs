@@ -40,7 +40,7 @@ namespace ChivalryRCON.Tests
         {
             var plugin = Start(new PingAutoKick.PingAutoKick());
             File.WriteAllText(Path.Combine(Folder(plugin, "PingAutoKick"), server + " - PAK.cfg"),
-                new PingAutoKick.ServerConfig { ID = server, maxPing = 200, maxCount = 2, init = true }.ToString());
+                new PingAutoKick.ServerConfig { ID = server, maxPing = 200, maxCount = 2, enabled = true }.ToString());
             plugin.ServerConnected(server);
             plugin.PlayerConnected(server, 1, "Laggy");
             plugin.PlayerConnected(server, 2, "Fine");
@@ -79,7 +79,7 @@ namespace ChivalryRCON.Tests
             var second = Start(new PingAutoKick.PingAutoKick());
             second.ServerConnected(server);
             var config = second.servers.Single();
-            Assert.Equal(new object[] { server, 120, 3, true }, new object[] { config.ID, config.maxPing, config.maxCount, config.init });
+            Assert.Equal(new object[] { server, 120, 3, true }, new object[] { config.ID, config.maxPing, config.maxCount, config.enabled });
         }
 
         [Fact]
@@ -205,7 +205,7 @@ namespace ChivalryRCON.Tests
         private ReservedSlots.ReservedSlots StartReservedSlots(bool enabled)
         {
             var plugin = Start(new ReservedSlots.ReservedSlots());
-            var config = new ReservedSlots.ServerConfig { ID = server, init = enabled, totalSlots = 3, reservedSlots = 1 };
+            var config = new ReservedSlots.ServerConfig { ID = server, enabled = enabled, totalSlots = 3, reservedSlots = 1 };
             config.reservedGuids.AddRange(new ulong[] { 7, 8 });
             File.WriteAllText(Path.Combine(Folder(plugin, "ReservedSlots"), server + " - RS.cfg"), config.ToString());
             plugin.ServerConnected(server);
@@ -244,7 +244,7 @@ namespace ChivalryRCON.Tests
                 ProgramTests.Control<ComboBox>(form, "cmbServer").SelectedItem = server;
                 ProgramTests.Control<NumericUpDown>(form, "numReservedSlots").Value = 2;
                 var config = form.tempConfig.Single();
-                Assert.Equal(new object[] { false, 3, 2 }, new object[] { config.init, config.totalSlots, config.reservedSlots });
+                Assert.Equal(new object[] { false, 3, 2 }, new object[] { config.enabled, config.totalSlots, config.reservedSlots });
             }
         }
 
